@@ -63,3 +63,9 @@ public enum ColorPopUp
     black,
     white
 }
+
+public enum stringFormatLang
+{
+    English,
+    Russian
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// A settings slider of the game menu; only its type is used.
+/// </summary>
+public class slider_changer : MonoBehaviour
+{
+}
