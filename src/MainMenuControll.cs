@@ -54,6 +54,7 @@ public class MainMenuControll : MonoBehaviour
             SoundController.Instance.Play("click");
             Application.OpenURL(URL_PrivatePolice);
         });
+        DO_Moving_x();
     }
     /// <summary>
     /// Ping-pongs the background between its start x and end_value_x, each leg taking `time`

@@ -15,18 +15,22 @@ public class NativeFeatues : MonoBehaviour
     public static NativeFeatues inst;
 
     /// <summary>
-    /// Every body in this class is empty, so these calls return with no effect.
+    /// The toasts go to the activity; the other calls are empty and return with no effect.
     /// </summary>
     void Awake()
     {
+        inst = this;
+        nativeJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
     }
 
     public void ShowShortToast(string mes)
     {
+        nativeJavaClass.GetStatic<AndroidJavaObject>("currentActivity").Call("ShowShortToast", mes);
     }
 
     public void ShowLongToast(string mes)
     {
+        nativeJavaClass.GetStatic<AndroidJavaObject>("currentActivity").Call("ShowLongToast", mes);
     }
 
     public void ShowAlertDialog()

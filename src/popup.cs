@@ -30,6 +30,10 @@ public class popup : MonoBehaviour
         do_.onClick.AddListener(() => {
             SoundController.Instance.Play("click");
             StatObj.SetActive(false);
+            // A rewarded video unlocks the effect this popup was opened for.
+            Constant.instance.videoRewarded.RemoveAllListeners();
+            Constant.instance.videoRewarded.AddListener(() => MainController.instnance.Unlock(tempName, temp_obj));
+            Constant.instance.openVideo();
         });
         close_.onClick.AddListener(() => {
             SoundController.Instance.Play("click");
@@ -37,7 +41,7 @@ public class popup : MonoBehaviour
         });
     }
     /// <summary>
-    /// Shows the popup; both buttons only play a click and hide it again.
+    /// Shows the popup for a locked effect; "do" asks for the rewarded video, close only hides it.
     /// </summary>
     public void Init(int index, GameObject lock_object)
     {
