@@ -19,6 +19,7 @@ public static class Scenes
 
     public static void Register()
     {
+        Screen.dpi = 420;
         Engine.AddScene(0, "Splash", Splash);
         Engine.AddScene(1, "Start", Menu);
         Engine.AddScene(2, "Game", Game);
@@ -35,7 +36,6 @@ public static class Scenes
 
     static void Menu()
     {
-        Screen.dpi = 420;
         var canvas = Obj("Canvas", null);
         var bg = Obj("Background", canvas);
         var menu = canvas.AddComponent<MainMenuControll>();
@@ -161,8 +161,6 @@ public static class Scenes
             mixer.mixParametrs.Add(new aMixGroupWarningHide { index = i, Pitch = w.Contains("Pitch"), Dist = w.Contains("Dist"), Low = w.Contains("Low") });
         }
         mixer.needContainsRecalculate = new List<int> { 4, 9, 12, 18 };
-        mixer.eventSlider = strength;
-        mixer.startParametrs = new List<float>();
 
         Sounds();
         Obj("LanguageController", null).AddComponent<LanguageController>();

@@ -38,8 +38,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj)
         {
-            if (obj is GameObject g) g.DestroyTree();
-            else if (obj is Component c && c) { c.Deactivated(); c.gameObject.components.Remove(c); Engine.Forget(c); }
+            ((GameObject)obj).DestroyTree();
         }
 
         public static void DontDestroyOnLoad(Object target)
@@ -196,8 +195,6 @@ namespace UnityEngine
         public Vector3 localEulerAngles;
 
         public Transform parent { get { return parentTransform; } set { SetParent(value); } }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
 
         public void SetParent(Transform p)
         {
