@@ -50,7 +50,7 @@ public abstract class AppTest
     static string MakeVoice()
     {
         var random = new System.Random(1);
-        var path = Path.Combine(Path.GetTempPath(), "test-voice.wav");
+        var path = Path.GetTempFileName();
         using (var w = new BinaryWriter(File.Create(path)))
         {
             int n = 88200;

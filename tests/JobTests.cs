@@ -24,12 +24,12 @@ public class JobTests : AppTest
     {
         PlayerPrefs.SetString("unity.player_session_elapsed_time", "120");
         Engine.Boot(1);
-        Get<MainMenuControll>("Canvas").time = 0.3f;
-        Run("wait 0.01", "click Canvas/More", "click Canvas/PrivPolice", "wait 0.3");
+        Get<MainMenuControll>("Canvas").time = 0.5f;
+        Run("wait 0.01", "click Canvas/More", "click Canvas/PrivPolice", "wait 0.5");
         Assert.Contains("Application.OpenURL market://search?q=pub:NorriRel+Apps", output.ToString());
         Assert.Contains("Application.OpenURL https://privacy.example/policy", output.ToString());
         Assert.True(Get<RectTransform>("Canvas/Background").localPosition.x > 1000);
-        Run("wait 0.3");
+        Run("wait 0.5");
         Assert.True(Get<RectTransform>("Canvas/Background").localPosition.x < 600);
         Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
         Assert.Equal(1, PlayerPrefs.GetInt("newupdate"));

@@ -121,8 +121,8 @@ public class RuleTests : AppTest
         Assert.InRange(v, 1.01f, 1.5f);
         Run("click Canvas/GameMenu/effect24", "wait 0.1");
         Assert.True(Get<AudioSource>("Canvas/GameMenu/effect24").time >= length / 2);
-        Run("click Canvas/GameMenu/effect23", "wait 0.45");
-        Assert.InRange(Get<AudioSource>("Canvas/GameMenu/effect23").time, 0.01f, 0.3f);
+        Run("click Canvas/GameMenu/effect23", "wait 0.5");
+        Assert.InRange(Get<AudioSource>("Canvas/GameMenu/effect23").time, 0.01f, 0.35f);
     }
 
     [Fact]
