@@ -107,14 +107,21 @@ namespace UnityEngine
                 double at = position - n + j;
                 if (loop || at >= 0) x[j] = clip.data[Frame(at) * clip.channels + Math.Min(channel, clip.channels - 1)];
             }
+            var cos = new double[n];
+            var sin = new double[n];
+            for (int m = 0; m < n; m++)
+            {
+                cos[m] = Math.Cos(2 * Math.PI * m / n);
+                sin[m] = Math.Sin(2 * Math.PI * m / n);
+            }
             for (int k = 0; k < spectrum.Length; k++)
             {
                 double re = 0, im = 0;
                 for (int j = 0; j < n; j++)
                 {
-                    double a = 2 * Math.PI * ((long)k * j % n) / n;
-                    re += x[j] * Math.Cos(a);
-                    im -= x[j] * Math.Sin(a);
+                    int m = (int)((long)k * j % n);
+                    re += x[j] * cos[m];
+                    im -= x[j] * sin[m];
                 }
                 spectrum[k] = (float)(Math.Sqrt(re * re + im * im) / n);
             }
@@ -133,15 +140,18 @@ namespace UnityEngine
         internal static void Mix(float deltaTime)
         {
             owed += deltaTime * 44100.0;
+            if (owed < BlockFrames) return;
+            var sources = Engine.Live<AudioSource>();
+            var listener = Engine.Live<AudioListener>().FirstOrDefault();
+            var filters = listener == null ? new MonoBehaviour[0]
+                : listener.gameObject.components.OfType<MonoBehaviour>().Where(m => m.enabled).ToArray();
             for (; owed >= BlockFrames; owed -= BlockFrames)
             {
                 var block = new float[BlockFrames * 2];
-                foreach (var s in Engine.Live<AudioSource>())
+                foreach (var s in sources)
                     if (s.isPlaying) s.MixInto(block);
-                var listener = Engine.Live<AudioListener>().FirstOrDefault();
-                if (listener != null)
-                    foreach (var m in listener.gameObject.components.OfType<MonoBehaviour>().Where(m => m.enabled).ToArray())
-                        Engine.Send(m, "OnAudioFilterRead", block, 2);
+                foreach (var m in filters)
+                    Engine.Send(m, "OnAudioFilterRead", block, 2);
                 previous = last;
                 last = block;
             }
