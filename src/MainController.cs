@@ -113,12 +113,15 @@ public class MainController : MonoBehaviour
 
         var asrc = SFun.getChildGameObject(GetComponent<ScreenController>().gameMenu, "effect" + SelectedChoose).GetComponent<AudioSource>();
         Debug.Log("sample: " + currentSize + " " + currentChannels + " " + asrc.clip.frequency + " " + asrc.clip.channels + " samples " + samples.Count);
-        // The header is written last because the sample count is known only after playback; frames
-        // = interleaved samples / channels, e.g. 88200 samples in stereo give 44100 frames.
-        SaveWavEffect.WriteHeader(asrc.clip.frequency, currentChannels, (samples.Count / currentChannels));
+        lock (samples)
+        {
+            // The header is written last because the sample count is known only after playback; frames
+            // = interleaved samples / channels, e.g. 88200 samples in stereo give 44100 frames.
+            SaveWavEffect.WriteHeader(asrc.clip.frequency, currentChannels, (samples.Count / currentChannels));
 
-        // Cleared so the next take's count starts from zero.
-        samples.Clear();
+            // Cleared so the next take's count starts from zero.
+            samples.Clear();
+        }
     }
 
     IEnumerator coroAsync()
@@ -138,6 +141,8 @@ public class MainController : MonoBehaviour
         
         currentSize = data.Length;
         currentChannels = channels;
+        // The main thread takes the same lock before it closes or starts the file.
+        lock (samples)
         if (isPlaying)
         {
             for (int i = 0; i < data.Length; i++)
@@ -431,13 +436,13 @@ public class MainController : MonoBehaviour
     }
 
     /// <summary>
-    /// Stops every playing source in the game menu and closes the save; with nothing playing it
-    /// does nothing, so the file is not finalised twice.
+    /// Stops every playing source in the game menu and closes the save; with nothing playing and
+    /// no take open it does nothing, so the file is not finalised twice.
     /// </summary>
     public void ForceStop()
     {
         List<AudioSource> sources = GetComponent<ScreenController>().gameMenu.GetComponentsInChildren<AudioSource>().Where(t => t.isPlaying).ToList();
-        if (sources.Count > 0)
+        if (sources.Count > 0 || isPlaying)
         {
             foreach (var i in sources)
             {
@@ -461,9 +466,13 @@ public class MainController : MonoBehaviour
         {
             // A new file is started for each take, so the shared file always holds the last played
             // effect.
-            SaveWavEffect.Reset();
-            SaveWavEffect.CreateFile();
-            isPlaying = true;
+            lock (samples)
+            {
+                SaveWavEffect.Reset();
+                SaveWavEffect.CreateFile();
+                samples.Clear();
+                isPlaying = true;
+            }
             for (int i = 0; i < soundSprites.Count; i++)
             {
                 var addedObject = SFun.getChildGameObject(GetComponent<ScreenController>().gameMenu, "effect" + i);
@@ -531,6 +540,8 @@ public class MainController : MonoBehaviour
             }
             if (choose == 17 || choose == 15)
             {
+                if (muteCor != null)
+                    StopCoroutine(muteCor);
                 muteCor = muteNum(choose);
                 StartCoroutine(muteCor);
             }
@@ -648,7 +659,8 @@ public class MainController : MonoBehaviour
         time.text = "00:00";
         choose = -1;
         isPlaying = false;
-        SaveWavEffect.Reset();
+        lock (samples)
+            SaveWavEffect.Reset();
         isGlobalPlay = false;
         for (int i = 0; i < soundSprites.Count; i++)
         {
@@ -662,9 +674,9 @@ public class MainController : MonoBehaviour
                 addedObject.GetComponent<AudioReverbFilter>().enabled = false;
             }
         }
-        // Only item 17 is unmuted here; item 15 keeps whatever mute state the stopped coroutine
-        // left.
+        // Both stutter items are unmuted, whatever state the stopped coroutine left.
         SFun.getChildGameObject(GetComponent<ScreenController>().gameMenu, "effect" + 17).GetComponent<AudioSource>().mute = false;
+        SFun.getChildGameObject(GetComponent<ScreenController>().gameMenu, "effect" + 15).GetComponent<AudioSource>().mute = false;
         if (muteCor != null)
         {
             StopCoroutine(muteCor);

@@ -62,8 +62,9 @@ public class MicrophoneInput : MonoBehaviour
         // overwrites the oldest audio.
         GetComponent<AudioSource>().clip = Microphone.Start(null, true, 10, 44100);
         // Spins on the main thread until the device has written its first sample, so playback
-        // starts on captured data.
-        while (Microphone.GetPosition(null) <= 0) { }
+        // starts on captured data; a device that writes nothing for a second is given up on.
+        System.DateTime giveUp = System.DateTime.Now.AddSeconds(1);
+        while (Microphone.GetPosition(null) <= 0 && System.DateTime.Now < giveUp) { }
         GetComponent<AudioSource>().loop = true;
         GetComponent<AudioSource>().Play();
         isStarted = true;

@@ -46,19 +46,19 @@ public abstract class AppTest
 
     protected static bool Active(string path) { return Engine.Find(path, true).activeInHierarchy; }
 
-    // A loud, noisy voice stand-in: 2 s at 44.1 kHz, 16-bit mono.
+    // A loud, noisy voice stand-in: 2 s at 44.1 kHz, 16-bit mono, then a half-second pause and a click.
     static string MakeVoice()
     {
         var random = new System.Random(1);
         var path = Path.GetTempFileName();
         using (var w = new BinaryWriter(File.Create(path)))
         {
-            int n = 88200;
+            int n = 88200 + 22050 + 40;
             w.Write("RIFF".ToCharArray()); w.Write(36 + n * 2); w.Write("WAVEfmt ".ToCharArray());
             w.Write(16); w.Write((short)1); w.Write((short)1); w.Write(44100); w.Write(88200); w.Write((short)2); w.Write((short)16);
             w.Write("data".ToCharArray()); w.Write(n * 2);
             for (int i = 0; i < n; i++)
-                w.Write((short)(8000 * Math.Sin(i * 0.03) + random.Next(-6000, 6000)));
+                w.Write((short)(i >= 88200 && i < n - 40 ? 0 : 8000 * Math.Sin(i * 0.03) + random.Next(-6000, 6000)));
         }
         return path;
     }

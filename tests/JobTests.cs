@@ -93,7 +93,8 @@ public class JobTests : AppTest
     {
         ToGame();
         Record();
-        Run("click Canvas/GameMenu/effect0/play", "wait 2");
+        // Tapping the effect itself while its take plays starts the take and its count anew.
+        Run("click Canvas/GameMenu/effect0/play", "wait 0.5", "click Canvas/GameMenu/effect0", "wait 2");
         var wav = ReadWav(SaveWavEffect.GetFilePath());
         Assert.Equal(44100, wav.hz);
         Assert.Equal(2, wav.channels);
@@ -101,6 +102,14 @@ public class JobTests : AppTest
         Assert.Equal(36 + wav.dataSize, wav.riffSize);
         int frames = MicrophoneInput.Instance.GetClip().samples;
         Assert.InRange(wav.left.Length, frames - 3 * 1024, frames + 3 * 1024);
+
+        // A take whose voice ends in a pause and a click ends too, on the stop timer.
+        Run("key Escape", "wait 0.1");
+        Record(3);
+        Run("click Canvas/GameMenu/effect0/play", "wait 4");
+        Assert.False(MainController.instnance.isPlaying);
+        wav = ReadWav(SaveWavEffect.GetFilePath());
+        Assert.Equal(wav.left.Length * 4, wav.dataSize);
     }
 
     [Fact]

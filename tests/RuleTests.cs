@@ -111,6 +111,17 @@ public class RuleTests : AppTest
             seen.Add(stutter.mute);
         }
         Assert.Equal(2, seen.Count);
+        // Tapped again while it stutters, it keeps one toggle each repeatTime.
+        Run("click Canvas/GameMenu/effect15");
+        var toggles = new List<float>();
+        for (float end = Time.time + 0.9f; Time.time < end; )
+        {
+            bool was = stutter.mute;
+            Run("wait 0.01");
+            if (stutter.mute != was) toggles.Add(Time.time);
+        }
+        Assert.True(toggles.Count >= 3);
+        for (int i = 1; i < toggles.Count; i++) Assert.True(toggles[i] - toggles[i - 1] > 0.14f);
 
         float v;
         Run("click Canvas/GameMenu/effect19", "wait 0.5");
