@@ -118,23 +118,17 @@ public class Mixer : MonoBehaviour
     /// </summary>
     IEnumerator coroLoader(float sVal)
     {
-        float val = 0;
-        val = 0;
-        val = 1f - 0.3f * sVal;
+        float val = 1f - 0.3f * sVal;
 
         yield return mGroup[1].SetFloat("e1Pitch", val); // alien
 
-        val = 0;
         val = 0.7f - 0.3f * sVal;
         yield return mGroup[2].SetFloat("e2Pitch", val); // Chinese
-        val = 0;
         val = 0.7f - 0.3f * sVal;
         yield return mGroup[3].SetFloat("e3Pitch", val); // Claime
-        val = 0;
         val = 1.5f + 0.5f * sVal;
         yield return mGroup[4].SetFloat("e4Pitch", val); // Clown
 
-        val = 0;
         val = 1f + 0.4f * sVal;
         yield return mGroup[5].SetFloat("e5Pitch", val); // Dolphin
 
@@ -143,27 +137,21 @@ public class Mixer : MonoBehaviour
         val = PlayerPrefs.GetFloat("e6Dist") + 0.2f * sVal;
         yield return mGroup[6].SetFloat("e6Dist", val); // dwarf
 
-        val = 0;
         val = 1f - 0.3f * sVal;
         yield return mGroup[7].SetFloat("e7Pitch", val); // GhosT
 
-        val = 0;
         val = 1.3f + 0.5f * sVal;
         yield return mGroup[9].SetFloat("e9Pitch", val); // Kids
 
-        val = 0;
         val = 0.7f - 0.4f * sVal;
         yield return mGroup[10].SetFloat("e10Pitch", val); // drunk
 
-        val = 0;
         val = 1f + 0.4f * sVal;
         yield return mGroup[11].SetFloat("e11Pitch", val); // girl
 
-        val = 0;
         val = 1.4f + 0.4f * sVal;
         yield return mGroup[12].SetFloat("e12Pitch", val); // cat
 
-        val = 0;
         val = 0.8f + 0.2f * sVal;
         yield return mGroup[13].SetFloat("e13Dist", val); // Michael
 
