@@ -47,9 +47,9 @@ public class Mixer : MonoBehaviour
         {
             for (int i = 0; i < mGroup.Count; i++)
             {
-                aMixGroupWarningHide temp = mixParametrs[i];
+                aMixGroupWarningHide flags = mixParametrs[i];
                 
-                if (temp.Echo)
+                if (flags.Echo)
                 {
                     float value;
                     // GetFloat returns false for a name the mixer does not expose, and that
@@ -61,7 +61,7 @@ public class Mixer : MonoBehaviour
                     }
                 }
                 
-                if (temp.Pitch)
+                if (flags.Pitch)
                 {
                     float value;
                     bool stat = mGroup[i].GetFloat("e" + i + "Pitch", out value);
@@ -71,7 +71,7 @@ public class Mixer : MonoBehaviour
                     }
                 }
                 
-                if (temp.Dist)
+                if (flags.Dist)
                 {
                     float value;
                     bool stat = mGroup[i].GetFloat("e" + i + "Dist", out value);
@@ -81,7 +81,7 @@ public class Mixer : MonoBehaviour
                     }
                 }
                 
-                if (temp.FL)
+                if (flags.FL)
                 {
                     float value;
                     bool stat = mGroup[i].GetFloat("e" + i + "FL", out value);
@@ -91,7 +91,7 @@ public class Mixer : MonoBehaviour
                     }
                 }
                 
-                if (temp.Low)
+                if (flags.Low)
                 {
                     float value;
                     bool stat = mGroup[i].GetFloat("e" + i + "Low", out value);
@@ -301,22 +301,22 @@ public class Mixer : MonoBehaviour
         for (int i = 0; i < mGroup.Count; i++)
         {
             float val = 0;
-            aMixGroupWarningHide mPor = mixParametrs[i];
-            if (mPor.Echo)
+            aMixGroupWarningHide flags = mixParametrs[i];
+            if (flags.Echo)
                 if (mGroup[i].GetFloat("e" + i + "Echo", out val))
                     yield return mGroup[i].SetFloat("e" + i + "Echo", PlayerPrefs.GetFloat("e" + i + "Echo", val));
 
-            if (mPor.Pitch)
+            if (flags.Pitch)
                 if (mGroup[i].GetFloat("e" + i + "Pitch", out val))
                     yield return mGroup[i].SetFloat("e" + i + "Pitch", PlayerPrefs.GetFloat("e" + i + "Pitch", val));
 
-            if (mPor.Dist)
+            if (flags.Dist)
                 if (mGroup[i].GetFloat("e" + i + "Dist", out val))
                     yield return mGroup[i].SetFloat("e" + i + "Dist", PlayerPrefs.GetFloat("e" + i + "Dist", val));
-            if (mPor.FL)
+            if (flags.FL)
                 if (mGroup[i].GetFloat("e" + i + "FL", out val))
                     yield return mGroup[i].SetFloat("e" + i + "FL", PlayerPrefs.GetFloat("e" + i + "FL", val));
-            if (mPor.Low)
+            if (flags.Low)
                 if (mGroup[i].GetFloat("e" + i + "Low", out val))
                     yield return mGroup[i].SetFloat("e" + i + "Low", PlayerPrefs.GetFloat("e" + i + "Low", val));
         }
