@@ -385,19 +385,18 @@ public class MainController : MonoBehaviour
     /// </summary>
     public void Unlock(int ind , GameObject obj)
     {
-        int i = ind;
-        PlayerPrefs.SetString("button mumeric " + i, false.ToString());
+        PlayerPrefs.SetString("button mumeric " + ind, false.ToString());
         var addedObject = SFun.getChildGameObject(GetComponent<ScreenController>().gameMenu, "effect" + ind);
         addedObject.GetComponent<effect_button>().setLockStatus(false);
         obj.GetComponent<Button>().onClick.RemoveAllListeners();
         obj.GetComponent<Button>().onClick.AddListener(() =>
         {
-            PlayStop(i,true); // playind sounds
+            PlayStop(ind,true); // playind sounds
         });
         SFun.getChildGameObject(obj, "play").GetComponent<Button>().onClick.RemoveAllListeners();
         SFun.getChildGameObject(obj, "play").GetComponent<Button>().onClick.AddListener(() =>
         {
-            PlayStop(i,false); // playind sounds
+            PlayStop(ind,false); // playind sounds
         });
         SFun.getChildGameObject(obj, "save").GetComponent<Button>().onClick.RemoveAllListeners();
         SFun.getChildGameObject(obj, "save").GetComponent<Button>().onClick.AddListener(() =>
@@ -487,11 +486,11 @@ public class MainController : MonoBehaviour
             // the flag is true for the lower index.
             if (choose > 18 && choose < 21)
             {
-                Mixer.Instance.LinerySpeed(choose == 19 ? true : false, SFun.getChildGameObject(GetComponent<ScreenController>().gameMenu, "effect" + choose).GetComponent<AudioSource>());
+                Mixer.Instance.LinerySpeed(choose == 19, SFun.getChildGameObject(GetComponent<ScreenController>().gameMenu, "effect" + choose).GetComponent<AudioSource>());
             }
             if (choose > 20 && choose < 23)
             {
-                Mixer.Instance.WaveSpeed(choose == 21 ? true : false, SFun.getChildGameObject(GetComponent<ScreenController>().gameMenu, "effect" + choose).GetComponent<AudioSource>());
+                Mixer.Instance.WaveSpeed(choose == 21, SFun.getChildGameObject(GetComponent<ScreenController>().gameMenu, "effect" + choose).GetComponent<AudioSource>());
             }
 
             var asrc = SFun.getChildGameObject(GetComponent<ScreenController>().gameMenu, "effect" + choose).GetComponent<AudioSource>();
@@ -522,15 +521,14 @@ public class MainController : MonoBehaviour
                 if (coroRepeatPartValuer != null)
                     StopCoroutine(coroRepeatPartValuer);
 
-                var asrci = SFun.getChildGameObject(GetComponent<ScreenController>().gameMenu, "effect" + choose).GetComponent<AudioSource>();
                 if (choose == 23)
                 {
-                    coroChangePositionValuer = coroChangePosition(asrci);
+                    coroChangePositionValuer = coroChangePosition(asrc);
                     StartCoroutine(coroChangePositionValuer);
                 }
                 else
                 {
-                    coroRepeatPartValuer = coroRepeatPart(asrci);
+                    coroRepeatPartValuer = coroRepeatPart(asrc);
                     StartCoroutine(coroRepeatPartValuer);
                 }
             }
