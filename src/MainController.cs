@@ -409,28 +409,28 @@ public class MainController : MonoBehaviour
     /// Toggles mute every repeatTime seconds for as long as the source plays, then leaves it
     /// unmuted.
     /// </summary>
-    IEnumerator muteNum(int coohse)
+    IEnumerator muteNum(int ch)
     {
         yield return new WaitForSeconds(repeatTime);
         if (mute)
         {
             mute = false;
-            SFun.getChildGameObject(GetComponent<ScreenController>().gameMenu, "effect" + coohse).GetComponent<AudioSource>().mute = false;
+            SFun.getChildGameObject(GetComponent<ScreenController>().gameMenu, "effect" + ch).GetComponent<AudioSource>().mute = false;
         }
         else
         {
             mute = true;
-            SFun.getChildGameObject(GetComponent<ScreenController>().gameMenu, "effect" + coohse).GetComponent<AudioSource>().mute = true;
+            SFun.getChildGameObject(GetComponent<ScreenController>().gameMenu, "effect" + ch).GetComponent<AudioSource>().mute = true;
         }
-        if (SFun.getChildGameObject(GetComponent<ScreenController>().gameMenu, "effect" + coohse).GetComponent<AudioSource>().isPlaying)
+        if (SFun.getChildGameObject(GetComponent<ScreenController>().gameMenu, "effect" + ch).GetComponent<AudioSource>().isPlaying)
         {
-            muteCor = muteNum(coohse);
+            muteCor = muteNum(ch);
             StartCoroutine(muteCor);
         }
         else
         {
             mute = false;
-            SFun.getChildGameObject(GetComponent<ScreenController>().gameMenu, "effect" + coohse).GetComponent<AudioSource>().mute = false;
+            SFun.getChildGameObject(GetComponent<ScreenController>().gameMenu, "effect" + ch).GetComponent<AudioSource>().mute = false;
         }
     }
 
