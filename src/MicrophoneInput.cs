@@ -137,8 +137,7 @@ public class MicrophoneInput : MonoBehaviour
                 if (halfCount > i)
                 {
                     int temp = halfCount - i;
-                    if
-                        (temp <= 0) temp = 1;
+                    if (temp <= 0) temp = 1;
                     float temp2 = loud / temp;
                     if (i % 2 == 0) temp2 *= -1;
                     positions[i].y = temp2;
@@ -204,7 +203,7 @@ public class MicrophoneInput : MonoBehaviour
         }
 
 
-        return a / 256;
+        return a / data.Length;
     }
 
     void StartTLRecord()
@@ -220,8 +219,7 @@ public class MicrophoneInput : MonoBehaviour
         {
             System.TimeSpan tspn = stopRec - startRec;
             // Seconds with a fraction, e.g. 2500 ms gives 2.5.
-            float fl = (float)tspn.TotalMilliseconds / 1000;
-            return fl;
+            return (float)tspn.TotalMilliseconds / 1000;
         }
     }
 
