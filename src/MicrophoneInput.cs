@@ -136,19 +136,19 @@ public class MicrophoneInput : MonoBehaviour
             {
                 if (halfCount > i)
                 {
-                    int temp = halfCount - i;
-                    if (temp <= 0) temp = 1;
-                    float temp2 = loud / temp;
-                    if (i % 2 == 0) temp2 *= -1;
-                    positions[i].y = temp2;
+                    int distance = halfCount - i;
+                    if (distance <= 0) distance = 1;
+                    float height = loud / distance;
+                    if (i % 2 == 0) height *= -1;
+                    positions[i].y = height;
                 }
                 else
                 {
-                    int temp = i - halfCount;
-                    if (temp <= 0) temp = 1;
-                    float temp2 = loud / temp;
-                    if (i % 2 == 0) temp2 *= -1;
-                    positions[i].y = temp2;
+                    int distance = i - halfCount;
+                    if (distance <= 0) distance = 1;
+                    float height = loud / distance;
+                    if (i % 2 == 0) height *= -1;
+                    positions[i].y = height;
                 }
             }
             renderWave.SetPositions(positions);
@@ -189,7 +189,7 @@ public class MicrophoneInput : MonoBehaviour
     public float GetAveragedVolume()
     { // используем функцию для получения громкости
         float[] data = new float[256];
-        float a = 0;
+        float sum = 0;
 
         if (GetComponent<AudioSource>() == null)
         {
@@ -199,11 +199,11 @@ public class MicrophoneInput : MonoBehaviour
         GetComponent<AudioSource>().GetSpectrumData(data, 0, FFTWindow.Rectangular);
         foreach (float s in data)
         {
-            a += Mathf.Abs(s);
+            sum += Mathf.Abs(s);
         }
 
 
-        return a / data.Length;
+        return sum / data.Length;
     }
 
     void StartTLRecord()
