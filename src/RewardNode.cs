@@ -33,10 +33,10 @@ public class RewardNode : MonoBehaviour {
     void test(){
         // Clears earlier listeners so only this handler reacts to the next reward.
         Constant.instance.videoRewarded.RemoveAllListeners();
-        Constant.instance.videoRewarded.AddListener((UnityAction)(() =>
+        Constant.instance.videoRewarded.AddListener(() =>
         {
             return;
-        }));
+        });
         Constant.instance.openVideo();
     }
 }
