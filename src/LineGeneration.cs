@@ -21,7 +21,7 @@ public class LineGeneration : MonoBehaviour {
 
         float xPos = -10;
         // Spans 20 units from -10; e.g. 4 values give step 5, so x = -5, 0, 5, 10.
-        float ss = 20.0f / tlList.Count;
+        float step = 20.0f / tlList.Count;
         PosToDot ptd = PosToDot.left;
         int iter = 0;
         for(int i = 0; i< lr.positionCount; i++)
@@ -29,7 +29,7 @@ public class LineGeneration : MonoBehaviour {
             Vector3 NewPos = lr.GetPosition(i);
             if (ptd == PosToDot.left)
             {
-                xPos += ss;
+                xPos += step;
                 ptd = PosToDot.Midl;
             }
             else if (ptd == PosToDot.Midl)
