@@ -1,4 +1,4 @@
-// One test a job of shared/PLAN.md, run from the example's start as a user would.
+// One test for each thing a user does, run from the example's start as a user would.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Audio;
