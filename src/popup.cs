@@ -43,11 +43,11 @@ public class popup : MonoBehaviour
     /// <summary>
     /// Shows the popup for a locked effect; "do" asks for the rewarded video, close only hides it.
     /// </summary>
-    public void Init(int index, GameObject lock_object)
+    public void Init(int index, GameObject effect_object)
     {
         
         tempName = index;
-        temp_obj = lock_object;
+        temp_obj = effect_object;
         StatObj.SetActive(true);
     }
     private void Update()
